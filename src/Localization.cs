@@ -30,7 +30,7 @@ namespace BRANOLIO.Util.Localization
 			}
 			set
 			{
-				if (value < 0 && value >= _languages.Count)
+				if (value < 0 || value >= _languages.Count)
 					throw new ArgumentOutOfRangeException("value");
 
 				_defaultLanguageIndex = value;

@@ -25,7 +25,7 @@ namespace BRANOLIO.Util.Localization
 			}
 			set
 			{
-				if (value < 0 && value >= Localization.NumberOfLanguages)
+				if (value < 0 || value >= Localization.NumberOfLanguages)
 					throw new ArgumentOutOfRangeException("value");
 
 				_currentLanguageIndex = value;
