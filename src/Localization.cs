@@ -215,9 +215,9 @@ namespace BRANOLIO.Util.Localization
 				throw new InvalidOperationException("The localization manager must contain at least one language");
 
 			_languages.RemoveAt(languageIndex);
-			// Clamping keeps the default inside the shorter list, e.g. with three languages and
-			// default 2, removing one clamps the default to 1.
-			DefaultLanguageIndex = Mathf.Clamp(DefaultLanguageIndex, 0, _languages.Count - 1);
+			// Removing a language before the default moves the default down with its language;
+			// clamping keeps the default inside the shorter list when the default itself is removed.
+			DefaultLanguageIndex = Mathf.Clamp(languageIndex < DefaultLanguageIndex ? DefaultLanguageIndex - 1 : DefaultLanguageIndex, 0, _languages.Count - 1);
 		}
 
 		/// <summary>

@@ -30,6 +30,7 @@ namespace BRANOLIO.Util.Localization.Tests
 			Assert.True(localization.HasLanguage("de"));
 
 			localization.RemoveLanguage("EN");
+			Assert.Equal("FR", localization.GetLanguage(localization.DefaultLanguageIndex).LanguageCode);
 			localization.RemoveLanguage(1);
 			Assert.Equal(1, localization.NumberOfLanguages);
 			Assert.Equal("FR", localization.GetLanguage(0).LanguageCode);
