@@ -242,24 +242,24 @@ namespace BRANOLIO.Util.Localization
 		/// <summary>
 		///   Converts a <see cref="Localization"/> instance to a JSON object.
 		/// </summary>
-		/// <param name="languageManager">The instance to convert.</param>
+		/// <param name="localization">The instance to convert.</param>
 		/// <returns>A new JSON object representing the given instance.</returns>
-		public static JsonData ToJson(Localization languageManager)
+		public static JsonData ToJson(Localization localization)
 		{
-			if (languageManager == null)
+			if (localization == null)
 				return null;
 
 			var json = JsonData.CreateObject();
 
 			var languages = JsonData.CreateArray();
 
-			json[JsonProperty_DefaultLanguageIndex] = languageManager.DefaultLanguageIndex;
+			json[JsonProperty_DefaultLanguageIndex] = localization.DefaultLanguageIndex;
 			json[JsonProperty_Languages] = languages;
 
 			// Array order is preserved, so the saved default_language_index still refers to the
 			// same language after loading.
-			for (var i = 0; i < languageManager._languages.Count; i++)
-				languages.Add(languageManager._languages[i].ToJson());
+			for (var i = 0; i < localization._languages.Count; i++)
+				languages.Add(localization._languages[i].ToJson());
 
 			return json;
 		}
